@@ -44,6 +44,14 @@ namespace Gui.Controls
             paramsControl.Visible = true;
         }
 
+        public void Execute()
+        {
+            // Show comes first: a closed map window is made anew here and registers itself as the
+            // generator's observer before the command runs.
+            MapForm.Instance.Show();
+            ScriptForm.Instance.Generator.Execute(this._params.GetCommand(), MapForm.Instance.previewControl.GetSelection());
+        }
+
         private void buttonExecute_Click(object sender, EventArgs e)
         {
             Execute();

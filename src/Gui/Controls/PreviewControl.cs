@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Resources;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Gui.Controls
@@ -358,7 +359,7 @@ namespace Gui.Controls
             }
             else
             {
-                double wrappedX = Module1.ui(absX, this._zoomedWidth);
+                double wrappedX = PopGen.Program.Wrap(absX, this._zoomedWidth);
                 this._selRenderCenter.X = (float)(wrappedX - this.hScrollBar.Value);
             }
             if (absY >= 0f && absY < (float)this._zoomedHeight)
@@ -367,7 +368,7 @@ namespace Gui.Controls
             }
             else
             {
-                double wrappedY = Module1.ui(absY, this._zoomedHeight);
+                double wrappedY = PopGen.Program.Wrap(absY, this._zoomedHeight);
                 this._selRenderCenter.Y = (float)(wrappedY - this.vScrollBar.Value);
             }
             // The image-space centre is kept too, so the selection can be placed again after
@@ -547,6 +548,111 @@ namespace Gui.Controls
             }
             float zoom = this._zoomFactor;
             return new PointF((float)((double)x / zoom), (float)((double)y / zoom));
+        }
+
+        /// <summary>
+        /// Draws the map into _imgBmp at 6 pixels a cell, with the layers that are switched on.
+        /// </summary>
+        public void UpdateImage()
+        {
+            PopGen.Generator.State state = Gui.ScriptForm.Instance.Generator._state;
+            int[] pixels = new int[768 * 768];
+            for (int y = 0; y < 768; y++)
+            {
+                for (int x = 0; x < 768; x++)
+                {
+                    int cellX = x / 6;
+                    int cellY = y / 6;
+                    int height = state._heights[cellX, cellY];
+                    // Water is one blue; land goes from green at the coast to pale at 1023.
+                    float t = height / 1023f;
+                    float shade = this._checkers && (cellX + cellY) % 2 == 1 ? 0.85f : 1f;
+                    Color color = height == 0 ? Color.FromArgb(30, 80, 160) : Color.FromArgb((int)(40 + 200 * t), (int)(130 + 100 * t), (int)(40 + 180 * t));
+                    pixels[y * 768 + x] = Color.FromArgb((int)(color.R * shade), (int)(color.G * shade), (int)(color.B * shade)).ToArgb();
+                }
+            }
+            Rectangle rect = new Rectangle(0, 0, 768, 768);
+            BitmapData data = this._imgBmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+            this._imgBmp.UnlockBits(data);
+            using (Graphics g = Graphics.FromImage(this._imgBmp))
+            {
+                if (this._objects)
+                {
+                    foreach (PopGen.Generator.MapObject o in state._objects)
+                    {
+                        // The icon of type t is the t-th 6 x 6 square of the strip.
+                        g.DrawImage(this._thingsBmp, new Rectangle(o._cell.X * 6, o._cell.Y * 6, 6, 6), new Rectangle((o._type - 1) * 6, 0, 6, 6), GraphicsUnit.Pixel);
+                    }
+                }
+                if (this._markers)
+                {
+                    foreach (Point m in state._markers)
+                    {
+                        g.DrawRectangle(Pens.White, m.X * 6, m.Y * 6, 5, 5);
+                    }
+                }
+            }
+            this.UpdatePictureBox();
+        }
+
+        /// <summary>
+        /// Draws _imgBmp into _picBmp zoomed, scrolled and offset, the map repeated as it wraps.
+        /// </summary>
+        public void UpdatePictureBox()
+        {
+            int[] image = new int[768 * 768];
+            int[] picture = new int[768 * 768];
+            Rectangle rect = new Rectangle(0, 0, 768, 768);
+            BitmapData data = this._imgBmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            Marshal.Copy(data.Scan0, image, 0, image.Length);
+            this._imgBmp.UnlockBits(data);
+            for (int y = 0; y < 768; y++)
+            {
+                // The reverse of ImageToPictureBox, wrapped the whole way, gives the source pixel.
+                int imageY = PopGen.Program.Wrap(y + this.vScrollBar.Value - this._offsetY, this._zoomedHeight) / this._zoomFactor;
+                for (int x = 0; x < 768; x++)
+                {
+                    int imageX = PopGen.Program.Wrap(x + this.hScrollBar.Value - this._offsetX, this._zoomedWidth) / this._zoomFactor;
+                    picture[y * 768 + x] = image[imageY * 768 + imageX];
+                }
+            }
+            data = this._picBmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            Marshal.Copy(picture, 0, data.Scan0, picture.Length);
+            this._picBmp.UnlockBits(data);
+            this.pictureBox.Refresh();
+        }
+
+        /// <summary>
+        /// The selection as map cells, [x, y]: true where a cell's centre lies inside the rotated
+        /// frame, on either side of the wrap. Null when nothing is selected.
+        /// </summary>
+        public bool[,] GetSelection()
+        {
+            if (this._selState == PreviewControl.SelectionState.None)
+            {
+                return null;
+            }
+            bool[,] cells = new bool[128, 128];
+            double rad = -PopGen.Program.DegToRad(this._selAngle);
+            float halfW = Math.Abs(this._selSize.Width) / 2f;
+            float halfH = Math.Abs(this._selSize.Height) / 2f;
+            for (int y = 0; y < 128; y++)
+            {
+                for (int x = 0; x < 128; x++)
+                {
+                    float dx = PopGen.Program.Wrap(x * 6 + 3 - this._selCenter.X, 768f);
+                    float dy = PopGen.Program.Wrap(y * 6 + 3 - this._selCenter.Y, 768f);
+                    // A frame reaches at most 543 pixels from its centre, so the copy of the cell
+                    // on this side of the wrap and the one a map away are the only ones to test.
+                    for (int copy = 0; copy < 4; copy++)
+                    {
+                        PointF local = PopGen.Program.Rotate(new PointF(dx - 768 * (copy % 2), dy - 768 * (copy / 2)), rad);
+                        cells[x, y] |= Math.Abs(local.X) <= halfW && Math.Abs(local.Y) <= halfH;
+                    }
+                }
+            }
+            return cells;
         }
 
         private void DisposeComponents()
@@ -786,6 +892,74 @@ namespace Gui.Controls
                 this._mouseLeftDown = true;
                 this._mouseLeftDownPt = e.Location;
             }
+        }
+
+        private void pictureBox_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (this._mouseMiddleDown)
+            {
+                this.MoveOffsets(e.X - this._mousePtOld.X, e.Y - this._mousePtOld.Y);
+                this.AdjustSelectionCenter();
+                this.UpdateSelectionPaths();
+                this.UpdatePictureBox();
+            }
+            else if (this._mouseLeftDown)
+            {
+                PointF move = new PointF(e.X - this._mouseLeftDownPt.X, e.Y - this._mouseLeftDownPt.Y);
+                if (this._selState == PreviewControl.SelectionState.None && e.Location != this._mouseLeftDownPt)
+                {
+                    this._selState = PreviewControl.SelectionState.Create;
+                }
+                switch (this._selState)
+                {
+                    case PreviewControl.SelectionState.Create:
+                        this.SetSelectionCenter(this._mouseLeftDownPt.X + move.X / 2f, this._mouseLeftDownPt.Y + move.Y / 2f);
+                        this.SetSelectionSize(move.X, move.Y);
+                        break;
+                    case PreviewControl.SelectionState.Move:
+                        this.SetSelectionCenter(this._selMoveStart.X + move.X, this._selMoveStart.Y + move.Y);
+                        break;
+                    case PreviewControl.SelectionState.Resize:
+                        // The move along the frame's own axes; the centre stays, so the dragged
+                        // side moves by it and the opposite side by as much the other way.
+                        PointF axes = PopGen.Program.Rotate(move, -PopGen.Program.DegToRad(this._selAngle));
+                        float width = this._selResizeStart.Width;
+                        float height = this._selResizeStart.Height;
+                        PreviewControl.SelectionComponent comp = this._selComp;
+                        if (comp == PreviewControl.SelectionComponent.Left || comp == PreviewControl.SelectionComponent.TopLeft || comp == PreviewControl.SelectionComponent.BottomLeft)
+                        {
+                            width -= 2f * axes.X;
+                        }
+                        if (comp == PreviewControl.SelectionComponent.Right || comp == PreviewControl.SelectionComponent.TopRight || comp == PreviewControl.SelectionComponent.BottomRight)
+                        {
+                            width += 2f * axes.X;
+                        }
+                        if (comp == PreviewControl.SelectionComponent.Top || comp == PreviewControl.SelectionComponent.TopLeft || comp == PreviewControl.SelectionComponent.TopRight)
+                        {
+                            height -= 2f * axes.Y;
+                        }
+                        if (comp == PreviewControl.SelectionComponent.Bottom || comp == PreviewControl.SelectionComponent.BottomLeft || comp == PreviewControl.SelectionComponent.BottomRight)
+                        {
+                            height += 2f * axes.Y;
+                        }
+                        this.SetSelectionSize(width, height);
+                        break;
+                    case PreviewControl.SelectionState.Rotate:
+                        PointF now = new PointF(e.X - this._selRenderCenter.X, e.Y - this._selRenderCenter.Y);
+                        double turn = PopGen.Program.RadToDeg(PopGen.Program.AngleBetween(this._selRotateStart, now));
+                        this.SetSelectionAngle(PopGen.Program.Wrap((float)(this._selAngleStart + turn), 360f));
+                        break;
+                }
+                this.UpdateSelectionPaths();
+                this.pictureBox.Refresh();
+            }
+            // A drag goes on past the box's edge, where the map wraps round again.
+            PointF cell = this.PictureBoxToImage(e.Location);
+            int cellX = (int)PopGen.Program.Wrap(cell.X, 768f) / 6;
+            int cellY = (int)PopGen.Program.Wrap(cell.Y, 768f) / 6;
+            int cellHeight = Gui.ScriptForm.Instance.Generator._state._heights[cellX, cellY];
+            MapForm.Instance.UpdateStatus("X: " + cellX, "Y: " + cellY, "Height: " + cellHeight);
+            this._mousePtOld = e.Location;
         }
 
         private void pictureBox_MouseUp(object sender, MouseEventArgs e)
