@@ -835,6 +835,8 @@ namespace Gui.Controls
 
         private void pictureBox_MouseDown(object sender, MouseEventArgs e)
         {
+            // Under Mono the wheel goes to the focused control, so a click on the map takes it.
+            this.Focus();
             MouseButtons button = e.Button;
             if (button != MouseButtons.Left)
             {
