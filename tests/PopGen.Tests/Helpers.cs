@@ -39,9 +39,10 @@ public static class User
     }
 
     /// <summary>
-    /// Chooses the command by its name in the combo box, types the values and presses Execute.
+    /// Chooses the command by its name in the combo box, types the values and presses Execute;
+    /// returns whether an error box opened.
     /// </summary>
-    public static void Run(string command, params string[] values)
+    public static bool Run(string command, params string[] values)
     {
         CommandControl panel = Find<CommandControl>(ScriptForm.Instance, "commandControl");
         Find<ComboBox>(panel, "comboBoxCommand").SelectedItem = command;
@@ -49,11 +50,12 @@ public static class User
         {
             Find<TextBox>(panel._params, "textBoxParam" + (i + 1)).Text = i < values.Length ? values[i] : "";
         }
-        panel.Execute();
+        return User.ErrorBox(panel.Execute);
     }
 
     /// <summary>
-    /// Runs the action and closes the error box it opens; returns whether one opened.
+    /// Runs the action and closes the error box it opens, which would wait for a click and so
+    /// stop the tests; returns whether one opened.
     /// </summary>
     public static bool ErrorBox(Action action)
     {

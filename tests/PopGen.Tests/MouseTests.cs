@@ -11,10 +11,10 @@ public class MouseTests
         get { return MapForm.Instance.previewControl.GetSelection(); }
     }
 
-    private static void ClickMenu(string item)
+    private static bool ClickMenu(string item)
     {
         Control box = MapForm.Instance.previewControl.Controls.Find("pictureBox", true)[0];
-        box.ContextMenuStrip.Items[item].PerformClick();
+        return User.ErrorBox(box.ContextMenuStrip.Items[item].PerformClick);
     }
 
     [Fact]
@@ -126,7 +126,7 @@ public class MouseTests
     {
         User.Start();
         User.Run("Fill", "200");
-        Assert.True(User.ErrorBox(() => ClickMenu("deleteObjectsToolStripMenuItem")));
+        Assert.True(ClickMenu("deleteObjectsToolStripMenuItem"));
         Assert.Single(ScriptForm.Instance.Generator._undo);
     }
 

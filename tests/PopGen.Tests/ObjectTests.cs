@@ -50,7 +50,7 @@ public class ObjectTests
         Point site = Objects(6)[0]._cell;
         Assert.Equal(11, Objects(2).Count);
         Assert.All(Objects(2), o => Assert.True(Distance(o._cell, site) <= 12 && o._tribe == 0));
-        Assert.True(User.ErrorBox(() => User.Run("Build", "2", "2", "1", "1", "1", "1", "1", "1", "1", "1", "1", "12")));
+        Assert.True(User.Run("Build", "2", "2", "1", "1", "1", "1", "1", "1", "1", "1", "1", "12"));
         Assert.Equal(11, Objects(2).Count);
     }
 

@@ -44,6 +44,12 @@ public class WindowTests
         Assert.True(redo.Enabled);
         redo.PerformClick();
         Assert.Equal(200, User.State._heights[5, 5]);
+
+        // A new change after an undo leaves nothing to redo.
+        undo.PerformClick();
+        User.Run("Fill", "300");
+        Assert.False(redo.Enabled);
+        Assert.Empty(ScriptForm.Instance.Generator._redo);
     }
 
     [Fact]
@@ -51,7 +57,7 @@ public class WindowTests
     {
         User.Start();
         User.Run("Fill", "200");
-        Assert.True(User.ErrorBox(() => User.Run("Fill", "")));
+        Assert.True(User.Run("Fill", ""));
         Assert.Equal(200, User.State._heights[64, 64]);
         Assert.Single(ScriptForm.Instance.Generator._undo);
     }
