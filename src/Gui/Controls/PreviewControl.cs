@@ -557,18 +557,20 @@ namespace Gui.Controls
         {
             PopGen.Generator.State state = Gui.ScriptForm.Instance.Generator._state;
             int[] pixels = new int[768 * 768];
-            for (int y = 0; y < 768; y++)
+            for (int cellY = 0; cellY < 128; cellY++)
             {
-                for (int x = 0; x < 768; x++)
+                for (int cellX = 0; cellX < 128; cellX++)
                 {
-                    int cellX = x / 6;
-                    int cellY = y / 6;
                     int height = state._heights[cellX, cellY];
                     // Water is one blue; land goes from green at the coast to pale at 1023.
                     float t = height / 1023f;
                     float shade = this._checkers && (cellX + cellY) % 2 == 1 ? 0.85f : 1f;
                     Color color = height == 0 ? Color.FromArgb(30, 80, 160) : Color.FromArgb((int)(40 + 200 * t), (int)(130 + 100 * t), (int)(40 + 180 * t));
-                    pixels[y * 768 + x] = Color.FromArgb((int)(color.R * shade), (int)(color.G * shade), (int)(color.B * shade)).ToArgb();
+                    int argb = Color.FromArgb((int)(color.R * shade), (int)(color.G * shade), (int)(color.B * shade)).ToArgb();
+                    for (int n = 0; n < 36; n++)
+                    {
+                        pixels[(cellY * 6 + n / 6) * 768 + cellX * 6 + n % 6] = argb;
+                    }
                 }
             }
             Rectangle rect = new Rectangle(0, 0, 768, 768);
@@ -607,14 +609,19 @@ namespace Gui.Controls
             BitmapData data = this._imgBmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             Marshal.Copy(data.Scan0, image, 0, image.Length);
             this._imgBmp.UnlockBits(data);
+            // The reverse of ImageToPictureBox, wrapped the whole way, gives the source pixel; the
+            // source column of each box column is the same on every row.
+            int[] imageXs = new int[768];
+            for (int x = 0; x < 768; x++)
+            {
+                imageXs[x] = PopGen.Program.Wrap(x + this.hScrollBar.Value - this._offsetX, this._zoomedWidth) / this._zoomFactor;
+            }
             for (int y = 0; y < 768; y++)
             {
-                // The reverse of ImageToPictureBox, wrapped the whole way, gives the source pixel.
                 int imageY = PopGen.Program.Wrap(y + this.vScrollBar.Value - this._offsetY, this._zoomedHeight) / this._zoomFactor;
                 for (int x = 0; x < 768; x++)
                 {
-                    int imageX = PopGen.Program.Wrap(x + this.hScrollBar.Value - this._offsetX, this._zoomedWidth) / this._zoomFactor;
-                    picture[y * 768 + x] = image[imageY * 768 + imageX];
+                    picture[y * 768 + x] = image[imageY * 768 + imageXs[x]];
                 }
             }
             data = this._picBmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
