@@ -115,6 +115,8 @@ public class WindowTests
         MapForm first = User.Start();
         User.Run("Fill", "0");
         first.Close();
+        // The closed window's preview gave back its bitmaps.
+        Assert.Throws<System.ArgumentException>(() => first.previewControl._imgBmp.Width);
         User.Run("Fill", "100");
         Assert.NotSame(first, MapForm.Instance);
         Assert.True(MapForm.Instance.Visible);

@@ -668,6 +668,28 @@ namespace Gui.Controls
             {
                 this.components.Dispose();
             }
+            // The bitmaps and drawing objects hold GDI handles that the container does not own.
+            // The inner anchor brush is the shared system brush, so it stays.
+            this.pictureBox.Image = null;
+            this._picBmp.Dispose();
+            this._imgBmp.Dispose();
+            this._thingsBmp.Dispose();
+            this._selFramePen.Dispose();
+            this._selFrameDashPen.Dispose();
+            this._selAnchorOuterBrush.Dispose();
+            this._selBodyPath.Dispose();
+            this._selResizeAnchorPath.Dispose();
+            this._selRotateArrow.outerPath.Dispose();
+            this._selRotateArrow.innerPath.Dispose();
+            this._selRotateArrowMatrix.Dispose();
+            this._selRegionPath.Dispose();
+            foreach (System.Drawing.Region region in this._selRegions)
+            {
+                if (region != null)
+                {
+                    region.Dispose();
+                }
+            }
         }
 
         private void InitializeComponent()
