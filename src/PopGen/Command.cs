@@ -11,17 +11,17 @@ namespace PopGen
         /// </summary>
         public enum Type
         {
-            CMD_COAST = 5,
-            CMD_SETTLEMENT,
-            CMD_PLY,
-            CMD_MAN,
-            CMD_PERSON,
-            CMD_TRIBE,
-            CMD_CULT,
-            CMD_VEH,
-            CMD_FLORA,
-            CMD_ALGEA,
-            CMD_BRIDGE
+            CMD_FILL = 5,
+            CMD_ISLAND,
+            CMD_SMOOTH,
+            CMD_BUMP,
+            CMD_RSGEN,
+            CMD_BUILD,
+            CMD_HEAD,
+            CMD_OBJECT,
+            CMD_TREES,
+            CMD_WILDIES,
+            CMD_MARKER
         }
 
         public Command.Type _type;

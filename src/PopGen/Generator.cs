@@ -101,37 +101,37 @@ namespace PopGen
             {
                 switch (cmd._type)
                 {
-                    case Command.Type.CMD_COAST:
+                    case Command.Type.CMD_FILL:
                         log = this.Fill(cmd, next);
                         break;
-                    case Command.Type.CMD_SETTLEMENT:
+                    case Command.Type.CMD_ISLAND:
                         log = this.Island(cmd, area, next);
                         break;
-                    case Command.Type.CMD_PLY:
+                    case Command.Type.CMD_SMOOTH:
                         log = this.Smooth(cmd, next);
                         break;
-                    case Command.Type.CMD_MAN:
+                    case Command.Type.CMD_BUMP:
                         log = this.Bump(cmd, next);
                         break;
-                    case Command.Type.CMD_PERSON:
+                    case Command.Type.CMD_RSGEN:
                         log = this.ReincarnationSite(cmd, next);
                         break;
-                    case Command.Type.CMD_TRIBE:
+                    case Command.Type.CMD_BUILD:
                         log = this.Build(cmd, next);
                         break;
-                    case Command.Type.CMD_CULT:
+                    case Command.Type.CMD_HEAD:
                         log = this.Head(cmd, next);
                         break;
-                    case Command.Type.CMD_VEH:
+                    case Command.Type.CMD_OBJECT:
                         log = this.Objects(cmd, area, next);
                         break;
-                    case Command.Type.CMD_FLORA:
+                    case Command.Type.CMD_TREES:
                         log = this.Trees(cmd, next);
                         break;
-                    case Command.Type.CMD_ALGEA:
+                    case Command.Type.CMD_WILDIES:
                         log = this.Wildies(cmd, next);
                         break;
-                    case Command.Type.CMD_BRIDGE:
+                    case Command.Type.CMD_MARKER:
                         log = this.Markers(cmd, area, next);
                         break;
                     default:
@@ -144,7 +144,7 @@ namespace PopGen
                 return;
             }
             // Fill, Island, Smooth and Bump are the commands that change heights.
-            this.Commit(next, cmd._type <= Command.Type.CMD_MAN, log);
+            this.Commit(next, cmd._type <= Command.Type.CMD_BUMP, log);
         }
 
         /// <summary>

@@ -105,11 +105,11 @@ public class ObjectTests
     public void SitesKeepTheirDistanceAndFollowersTakeTheNearestCells()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_COAST, "100");
-        g.Run(Command.Type.CMD_PERSON, "0", "20", "7", "0");
-        g.Run(Command.Type.CMD_PERSON, "0", "1", "7", "0");
-        g.Run(Command.Type.CMD_PERSON, "1", "0", "7", "64");
-        g.Run(Command.Type.CMD_PERSON, "2", "0", "7", "91");
+        g.Run(Command.Type.CMD_FILL, "100");
+        g.Run(Command.Type.CMD_RSGEN, "0", "20", "7", "0");
+        g.Run(Command.Type.CMD_RSGEN, "0", "1", "7", "0");
+        g.Run(Command.Type.CMD_RSGEN, "1", "0", "7", "64");
+        g.Run(Command.Type.CMD_RSGEN, "2", "0", "7", "91");
         Assert.Equal(2, Recorder.Errors(g).Count);
         Assert.Equal("Tribe 0 has a reincarnation site already.", Recorder.Errors(g)[0]);
         Assert.StartsWith("Too few cells", Recorder.Errors(g)[1]);
@@ -124,11 +124,11 @@ public class ObjectTests
     public void BuildTakesTheModelsInOrderOrPlacesNothing()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_COAST, "100");
-        g.Run(Command.Type.CMD_PERSON, "3", "0", "0", "0");
-        g.Run(Command.Type.CMD_TRIBE, "3", "1", "1", "1", "1", "1", "1", "1", "1", "1", "1", "3");
+        g.Run(Command.Type.CMD_FILL, "100");
+        g.Run(Command.Type.CMD_RSGEN, "3", "0", "0", "0");
+        g.Run(Command.Type.CMD_BUILD, "3", "1", "1", "1", "1", "1", "1", "1", "1", "1", "1", "3");
         Assert.Equal(new[] { 1, 2, 3, 4, 7, 5, 8, 6, 13, 15 }, g._state._objects.Skip(1).Select(o => o._model));
-        g.Run(Command.Type.CMD_TRIBE, "3", "30", "0", "0", "0", "0", "0", "0", "0", "0", "0", "3");
+        g.Run(Command.Type.CMD_BUILD, "3", "30", "0", "0", "0", "0", "0", "0", "0", "0", "0", "3");
         Assert.Equal(new[] { "Too few cells: 30 wanted, 18 found." }, Recorder.Errors(g));
         Assert.Equal(11, g._state._objects.Count);
     }
@@ -137,12 +137,12 @@ public class ObjectTests
     public void HeadsKeepTheirDistanceFromHeadsAndSites()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_COAST, "100");
-        g.Run(Command.Type.CMD_PERSON, "0", "0", "0", "0");
-        g.Run(Command.Type.CMD_CULT, "0", "0", "0", "0", "11", "0", "0", "60");
-        g.Run(Command.Type.CMD_CULT, "0", "0", "0", "0", "11", "0", "60", "0");
-        g.Run(Command.Type.CMD_CULT, "0", "0", "0", "0", "11", "0", "91", "0");
-        g.Run(Command.Type.CMD_CULT, "0", "0", "0", "0", "12", "0", "0", "0");
+        g.Run(Command.Type.CMD_FILL, "100");
+        g.Run(Command.Type.CMD_RSGEN, "0", "0", "0", "0");
+        g.Run(Command.Type.CMD_HEAD, "0", "0", "0", "0", "11", "0", "0", "60");
+        g.Run(Command.Type.CMD_HEAD, "0", "0", "0", "0", "11", "0", "60", "0");
+        g.Run(Command.Type.CMD_HEAD, "0", "0", "0", "0", "11", "0", "91", "0");
+        g.Run(Command.Type.CMD_HEAD, "0", "0", "0", "0", "12", "0", "0", "0");
         List<Generator.MapObject> heads = g._state._objects.Where(o => o._type == 6 && o._model == 2).ToList();
         Assert.Equal(2, heads.Count);
         Assert.True(Distance(heads[0]._cell, g._state._objects[0]._cell) >= 60);
@@ -162,11 +162,11 @@ public class ObjectTests
         {
             area[x, 20] = true;
         }
-        g.Run(Command.Type.CMD_COAST, "50");
+        g.Run(Command.Type.CMD_FILL, "50");
         g._state._heights[10, 20] = 0;
-        g.Run(area, Command.Type.CMD_VEH, "3", "9", "2", "1", "1");
-        g.Run(area, Command.Type.CMD_VEH, "1", "9", "2", "1", "1");
-        g.Run(area, Command.Type.CMD_VEH, "1", "9", "2", "5", "0");
+        g.Run(area, Command.Type.CMD_OBJECT, "3", "9", "2", "1", "1");
+        g.Run(area, Command.Type.CMD_OBJECT, "1", "9", "2", "1", "1");
+        g.Run(area, Command.Type.CMD_OBJECT, "1", "9", "2", "5", "0");
         Assert.Equal(new[] { 11, 12, 13 }, g._state._objects.Select(o => o._cell.X).OrderBy(x => x));
         Assert.All(g._state._objects, o => Assert.Equal(20, o._cell.Y));
         Assert.Equal(2, Recorder.Errors(g).Count);
@@ -178,17 +178,17 @@ public class ObjectTests
     public void TreesGrowOnlyWithinTheWaterDistanceAtTheirChance()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_COAST, "50");
+        g.Run(Command.Type.CMD_FILL, "50");
         for (int y = 0; y < 128; y++)
         {
             g._state._heights[0, y] = 0;
         }
-        g.Run(Command.Type.CMD_FLORA, "0", "1", "1", "1", "5");
+        g.Run(Command.Type.CMD_TREES, "0", "1", "1", "1", "5");
         Assert.Empty(g._state._objects);
-        g.Run(Command.Type.CMD_FLORA, "100", "4", "4", "4", "2");
+        g.Run(Command.Type.CMD_TREES, "100", "4", "4", "4", "2");
         Assert.Equal(new[] { 1, 2, 126, 127 }, g._state._objects.Select(o => o._cell.X).Distinct().OrderBy(x => x));
         Assert.Equal(4 * 128, g._state._objects.Count);
-        g.Run(Command.Type.CMD_ALGEA, "100", "3");
+        g.Run(Command.Type.CMD_WILDIES, "100", "3");
         Assert.Equal(2 * 128, g._state._objects.Count(o => o._type == 1 && (o._cell.X == 3 || o._cell.X == 125)));
     }
 
@@ -198,10 +198,10 @@ public class ObjectTests
         Generator g = Recorder.Generator();
         bool[,] area = new bool[128, 128];
         area[5, 5] = area[6, 5] = true;
-        g.Run(area, Command.Type.CMD_BRIDGE, "2", "1");
-        g.Run(area, Command.Type.CMD_BRIDGE, "1", "1");
-        g.Run(Command.Type.CMD_BRIDGE, "254", "0");
-        g.Run(Command.Type.CMD_BRIDGE, "1", "0");
+        g.Run(area, Command.Type.CMD_MARKER, "2", "1");
+        g.Run(area, Command.Type.CMD_MARKER, "1", "1");
+        g.Run(Command.Type.CMD_MARKER, "254", "0");
+        g.Run(Command.Type.CMD_MARKER, "1", "0");
         Assert.Equal(256, g._state._markers.Distinct().Count());
         Assert.Equal(2, Recorder.Errors(g).Count);
         Assert.StartsWith("Too few cells", Recorder.Errors(g)[0]);

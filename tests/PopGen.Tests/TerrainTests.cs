@@ -73,19 +73,19 @@ public class TerrainTests
         Generator g = Recorder.Generator();
         bool[,] corner = new bool[128, 128];
         corner[0, 0] = true;
-        g.Run(Command.Type.CMD_COAST, "500");
-        g.Run(corner, Command.Type.CMD_SETTLEMENT, "1", "0", "10", "800", "1");
+        g.Run(Command.Type.CMD_FILL, "500");
+        g.Run(corner, Command.Type.CMD_ISLAND, "1", "0", "10", "800", "1");
         Assert.Equal(800, g._state._heights[0, 0]);
         Assert.True(g._state._heights[127, 127] > 500);
         Assert.Equal(500, g._state._heights[0, 10]);
         Assert.Equal(500, g._state._heights[64, 64]);
 
         // A hill falls to at least 1 at its rim; a plateau keeps its height out to the rim.
-        g.Run(Command.Type.CMD_COAST, "0");
-        g.Run(corner, Command.Type.CMD_SETTLEMENT, "1", "0", "5", "300", "1");
+        g.Run(Command.Type.CMD_FILL, "0");
+        g.Run(corner, Command.Type.CMD_ISLAND, "1", "0", "5", "300", "1");
         Assert.Equal(1, g._state._heights[0, 5]);
         Assert.Equal(0, g._state._heights[0, 6]);
-        g.Run(corner, Command.Type.CMD_SETTLEMENT, "1", "1", "5", "300", "1");
+        g.Run(corner, Command.Type.CMD_ISLAND, "1", "1", "5", "300", "1");
         Assert.Equal(300, g._state._heights[0, 123]);
         Assert.Equal(300, g._state._heights[3, 4]);
         Assert.Equal(0, g._state._heights[4, 4]);
@@ -95,8 +95,8 @@ public class TerrainTests
     public void AreaOneWithoutASelectionIsAnError()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_SETTLEMENT, "1", "0", "10", "300", "1");
-        g.Run(new bool[128, 128], Command.Type.CMD_SETTLEMENT, "1", "0", "10", "300", "1");
+        g.Run(Command.Type.CMD_ISLAND, "1", "0", "10", "300", "1");
+        g.Run(new bool[128, 128], Command.Type.CMD_ISLAND, "1", "0", "10", "300", "1");
         Assert.Equal(2, Recorder.Errors(g).Count);
         Assert.Equal("Nothing is selected.", Recorder.Errors(g)[0]);
         Assert.StartsWith("Too few cells", Recorder.Errors(g)[1]);
@@ -109,7 +109,7 @@ public class TerrainTests
     {
         Generator g = Recorder.Generator();
         g._state._heights[0, 0] = 900;
-        g.Run(Command.Type.CMD_PLY, "1", "0");
+        g.Run(Command.Type.CMD_SMOOTH, "1", "0");
         Assert.Equal(100, g._state._heights[0, 0]);
         Assert.Equal(100, g._state._heights[127, 127]);
         Assert.Equal(0, g._state._heights[2, 0]);
@@ -117,7 +117,7 @@ public class TerrainTests
         g = Recorder.Generator();
         g._state._heights[0, 0] = 900;
         g._state._heights[5, 5] = 1;
-        g.Run(Command.Type.CMD_PLY, "2", "1");
+        g.Run(Command.Type.CMD_SMOOTH, "2", "1");
         Assert.Equal(0, g._state._heights[127, 127]);
         Assert.True(g._state._heights[0, 0] >= 1);
         Assert.Equal(1, g._state._heights[5, 5]);
@@ -129,10 +129,10 @@ public class TerrainTests
     public void BumpKeepsTheLandWithinOneTo1023()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_COAST, "1000");
-        g.Run(Command.Type.CMD_MAN, "128", "50", "50");
+        g.Run(Command.Type.CMD_FILL, "1000");
+        g.Run(Command.Type.CMD_BUMP, "128", "50", "50");
         Assert.Equal(1023, g._state._heights[9, 9]);
-        g.Run(Command.Type.CMD_MAN, "5", "-1023", "-1023");
+        g.Run(Command.Type.CMD_BUMP, "5", "-1023", "-1023");
         Assert.All(g._state._heights.Cast<int>(), h => Assert.Equal(1, h));
     }
 
@@ -140,13 +140,13 @@ public class TerrainTests
     public void BadParametersAreReportedByNumberAndChangeNothing()
     {
         Generator g = Recorder.Generator();
-        g.Run(Command.Type.CMD_COAST, "100");
+        g.Run(Command.Type.CMD_FILL, "100");
         Generator.State state = g._state;
         Recorder.Of(g).Clear();
-        g.Run(Command.Type.CMD_SETTLEMENT, "5", "2", "10", "300", "0");
-        g.Run(Command.Type.CMD_PLY, "3", "x");
-        g.Run(Command.Type.CMD_MAN, "8", "50", "-50");
-        g.Run(Command.Type.CMD_COAST, "1024");
+        g.Run(Command.Type.CMD_ISLAND, "5", "2", "10", "300", "0");
+        g.Run(Command.Type.CMD_SMOOTH, "3", "x");
+        g.Run(Command.Type.CMD_BUMP, "8", "50", "-50");
+        g.Run(Command.Type.CMD_FILL, "1024");
         Assert.Equal(new[]
         {
             "Parameter 2 must be from 0 to 1.",

@@ -54,12 +54,12 @@ namespace Gui.Controls
 		public void UpdateLabels() {
 			switch(this._cmdType)
 			{
-				case Command.Type.CMD_COAST:
+				case Command.Type.CMD_FILL:
 					labelParam1.Text = "Height:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
 					break;
-				case Command.Type.CMD_SETTLEMENT:
+				case Command.Type.CMD_ISLAND:
 					labelParam1.Text = "Number:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -80,7 +80,7 @@ namespace Gui.Controls
 					labelParam5.Visible = true;
 					textBoxParam5.Visible = true;
 					break;
-				case Command.Type.CMD_PLY:
+				case Command.Type.CMD_SMOOTH:
 					labelParam1.Text = "Repeat:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -89,7 +89,7 @@ namespace Gui.Controls
 					labelParam2.Visible = true;
 					textBoxParam2.Visible = true;
 					break;
-				case Command.Type.CMD_MAN:
+				case Command.Type.CMD_BUMP:
 					labelParam1.Text = "Size:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -102,7 +102,7 @@ namespace Gui.Controls
 					labelParam3.Visible = true;
 					textBoxParam3.Visible = true;
 					break;
-				case Command.Type.CMD_PERSON:
+				case Command.Type.CMD_RSGEN:
 					labelParam1.Text = "Tribe:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -119,7 +119,7 @@ namespace Gui.Controls
 					labelParam4.Visible = true;
 					textBoxParam4.Visible = true;
 					break;
-				case Command.Type.CMD_TRIBE:
+				case Command.Type.CMD_BUILD:
 					labelParam1.Text = "Tribe:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -167,7 +167,7 @@ namespace Gui.Controls
 					labelParam12.Visible = true;
 					textBoxParam12.Visible = true;
 					break;
-				case Command.Type.CMD_CULT:
+				case Command.Type.CMD_HEAD:
 					labelParam1.Text = "Trigger:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -200,7 +200,7 @@ namespace Gui.Controls
 					labelParam8.Visible = true;
 					textBoxParam8.Visible = true;
 					break;
-				case Command.Type.CMD_VEH:
+				case Command.Type.CMD_OBJECT:
 					labelParam1.Text = "Number:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -221,7 +221,7 @@ namespace Gui.Controls
 					labelParam5.Visible = true;
 					textBoxParam5.Visible = true;
 					break;
-				case Command.Type.CMD_FLORA:
+				case Command.Type.CMD_TREES:
 						labelParam1.Text = "Percentage:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -242,7 +242,7 @@ namespace Gui.Controls
 					labelParam5.Visible = true;
 					textBoxParam5.Visible = true;
 					break;
-				case Command.Type.CMD_ALGEA:
+				case Command.Type.CMD_WILDIES:
 						labelParam1.Text = "Percentage:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
@@ -251,7 +251,7 @@ namespace Gui.Controls
 					labelParam2.Visible = true;
 					textBoxParam2.Visible = true;
 					break;
-				case Command.Type.CMD_BRIDGE:
+				case Command.Type.CMD_MARKER:
 						labelParam1.Text = "Number:";
 					labelParam1.Visible = true;
 					textBoxParam1.Visible = true;
