@@ -337,10 +337,10 @@ namespace Gui.Controls
         /// The value is in degrees: it is converted to radians here for Math, and passed as degrees
         /// to Matrix.Rotate and to the checks in the paint handler.
         /// </summary>
-        public void SetSelectionAngle(float rad)
+        public void SetSelectionAngle(float degrees)
         {
-            this._selAngle = rad;
-            double radians = rad * 0.017453292519943295;
+            this._selAngle = degrees;
+            double radians = PopGen.Program.DegToRad(degrees);
             this._selCos = (float)Math.Cos(radians);
             this._selSin = (float)Math.Sin(radians);
         }
