@@ -293,7 +293,7 @@ namespace PopGen
 
         private string Bump(Command cmd, State s)
         {
-            int size = Generator.Param(cmd, 1, 1, 128);
+            int size = Generator.Param(cmd, 1, 1, Generator.MapSize);
             int min = Generator.Param(cmd, 2, -1023, 1023);
             int max = Generator.Param(cmd, 3, -1023, 1023);
             if (min > max)

@@ -557,9 +557,9 @@ namespace Gui.Controls
         {
             PopGen.Generator.State state = Gui.ScriptForm.Instance.Generator._state;
             int[] pixels = new int[768 * 768];
-            for (int cellY = 0; cellY < 128; cellY++)
+            for (int cellY = 0; cellY < PopGen.Generator.MapSize; cellY++)
             {
-                for (int cellX = 0; cellX < 128; cellX++)
+                for (int cellX = 0; cellX < PopGen.Generator.MapSize; cellX++)
                 {
                     int height = state._heights[cellX, cellY];
                     // Water is one blue; land goes from green at the coast to pale at 1023.
@@ -640,13 +640,13 @@ namespace Gui.Controls
             {
                 return null;
             }
-            bool[,] cells = new bool[128, 128];
+            bool[,] cells = new bool[PopGen.Generator.MapSize, PopGen.Generator.MapSize];
             double rad = -PopGen.Program.DegToRad(this._selAngle);
             float halfW = Math.Abs(this._selSize.Width) / 2f;
             float halfH = Math.Abs(this._selSize.Height) / 2f;
-            for (int y = 0; y < 128; y++)
+            for (int y = 0; y < PopGen.Generator.MapSize; y++)
             {
-                for (int x = 0; x < 128; x++)
+                for (int x = 0; x < PopGen.Generator.MapSize; x++)
                 {
                     float dx = PopGen.Program.Wrap(x * 6 + 3 - this._selCenter.X, 768f);
                     float dy = PopGen.Program.Wrap(y * 6 + 3 - this._selCenter.Y, 768f);
