@@ -43,7 +43,7 @@ namespace Gui
         {
             // Errors are shown in a modal box that is not tied to the form, and the call waits
             // until it is dismissed.
-            MessageBox.Show(message, "Populous Map Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(message, App.name, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public override void SetUndoRedo(bool undoable, bool redoable)
