@@ -8,7 +8,7 @@ namespace Gui
         public static T  GetInstance<T>(T instance) where T : System.Windows.Forms.Control, new ()
         {
             // Null is checked first, so IsDisposed is only read on a live reference.
-            if (instance as T == null  || (instance as System.Windows.Forms.Control ).IsDisposed )
+            if (instance == null || instance.IsDisposed)
             { 
                return new T();
             }

@@ -24,7 +24,7 @@ namespace PopGen
             // This must run before any window is created, or it throws InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
             // Blocks until the script form closes, so the process exits when that form is closed.
-            Application.Run((Form)Gui.ScriptForm.Instance);
+            Application.Run(Gui.ScriptForm.Instance);
             return 0;
         }
 
@@ -98,7 +98,7 @@ namespace PopGen
             double value = val;
             // Floored division handles negatives. Example: -1 with max 5 gives floor(-0.2) = -1,
             // and -1 + 5 = 4.
-            return (float)(value - (double)(float)Math.Floor((double)(float)(value / max)) * (double)max);
+            return (float)(value - Math.Floor((float)(value / max)) * max);
         }
 
         /// <summary>Moves a value that lies at most one period outside [0, max) back into it.</summary>

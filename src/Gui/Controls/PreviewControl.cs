@@ -351,25 +351,23 @@ namespace Gui.Controls
         /// </summary>
         public void SetSelectionCenter(float renderX, float renderY)
         {
-            float absX = (float)((double)this.hScrollBar.Value + renderX);
-            float absY = (float)((double)this.vScrollBar.Value + renderY);
-            if (absX >= 0f && absX < (float)this._zoomedWidth)
+            float absX = this.hScrollBar.Value + renderX;
+            float absY = this.vScrollBar.Value + renderY;
+            if (absX >= 0f && absX < this._zoomedWidth)
             {
                 this._selRenderCenter.X = renderX;
             }
             else
             {
-                double wrappedX = PopGen.Program.Wrap(absX, this._zoomedWidth);
-                this._selRenderCenter.X = (float)(wrappedX - this.hScrollBar.Value);
+                this._selRenderCenter.X = PopGen.Program.Wrap(absX, this._zoomedWidth) - this.hScrollBar.Value;
             }
-            if (absY >= 0f && absY < (float)this._zoomedHeight)
+            if (absY >= 0f && absY < this._zoomedHeight)
             {
                 this._selRenderCenter.Y = renderY;
             }
             else
             {
-                double wrappedY = PopGen.Program.Wrap(absY, this._zoomedHeight);
-                this._selRenderCenter.Y = (float)(wrappedY - this.vScrollBar.Value);
+                this._selRenderCenter.Y = PopGen.Program.Wrap(absY, this._zoomedHeight) - this.vScrollBar.Value;
             }
             // The image-space centre is kept too, so the selection can be placed again after
             // zooming or scrolling.
@@ -381,13 +379,13 @@ namespace Gui.Controls
             int width = this._zoomedWidth;
             // Width and height are clamped to plus or minus the zoomed size. A negative size is
             // allowed and flips the frame across its centre.
-            this._selRenderSize.Width = Math.Min(Math.Max(renderW, (float)(-width)), (float)width);
+            this._selRenderSize.Width = Math.Min(Math.Max(renderW, -width), width);
             int height = this._zoomedHeight;
-            this._selRenderSize.Height = Math.Min(Math.Max(renderH, (float)(-height)), (float)height);
+            this._selRenderSize.Height = Math.Min(Math.Max(renderH, -height), height);
             // _selSize is in unzoomed image pixels, while _selRenderSize is in screen pixels at
             // the current zoom.
-            this._selSize.Width = (float)((double)this._selRenderSize.Width / this._zoomFactor);
-            this._selSize.Height = (float)((double)this._selRenderSize.Height / this._zoomFactor);
+            this._selSize.Width = this._selRenderSize.Width / this._zoomFactor;
+            this._selSize.Height = this._selRenderSize.Height / this._zoomFactor;
             this.UpdateSelectionPoints();
         }
 
@@ -398,8 +396,8 @@ namespace Gui.Controls
 
         public void AdjustSelectionSize()
         {
-            this._selRenderSize.Width = (float)((double)this._zoomFactor * this._selSize.Width);
-            this._selRenderSize.Height = (float)((double)this._zoomFactor * this._selSize.Height);
+            this._selRenderSize.Width = this._zoomFactor * this._selSize.Width;
+            this._selRenderSize.Height = this._zoomFactor * this._selSize.Height;
             this.UpdateSelectionPoints();
         }
 
@@ -431,7 +429,7 @@ namespace Gui.Controls
             this._selPts[7].X = halfW;
             // The rotate anchor sits a fixed distance above the top edge. Abs keeps it outside the
             // frame even when the height is negative.
-            this._selPts[8].Y = (float)(-(this._selRotateAnchorDist + Math.Abs((double)halfH)));
+            this._selPts[8].Y = -(this._selRotateAnchorDist + Math.Abs(halfH));
             this._selPts[8].X = 0f;
         }
 
@@ -522,14 +520,14 @@ namespace Gui.Controls
             float width = this._zoomedWidth;
             if (x >= width)
             {
-                x = (float)((double)x - width);
+                x = x - width;
             }
             float height = this._zoomedHeight;
             if (y >= height)
             {
-                y = (float)((double)y - height);
+                y = y - height;
             }
-            return new PointF((float)((double)x - this.hScrollBar.Value), (float)((double)y - this.vScrollBar.Value));
+            return new PointF(x - this.hScrollBar.Value, y - this.vScrollBar.Value);
         }
 
         public PointF PictureBoxToImage(PointF p)
@@ -540,14 +538,13 @@ namespace Gui.Controls
             float y = (float)((double)p.Y - this._offsetY + this.vScrollBar.Value);
             if (x < 0f)
             {
-                x = (float)((double)this._zoomedWidth + x);
+                x = this._zoomedWidth + x;
             }
             if (y < 0f)
             {
-                y = (float)((double)this._zoomedHeight + y);
+                y = this._zoomedHeight + y;
             }
-            float zoom = this._zoomFactor;
-            return new PointF((float)((double)x / zoom), (float)((double)y / zoom));
+            return new PointF(x / this._zoomFactor, y / this._zoomFactor);
         }
 
         /// <summary>
@@ -1046,8 +1043,8 @@ namespace Gui.Controls
                     imageY = imageY / this._zoomFactor;
                     // Snaps to the centre of the 6-pixel cell under the mouse. For example, 13 / 6
                     // = 2, and (2 + 0.5) * 6 = 15, the centre of cell 12 to 18.
-                    this._selCenter.X = (float)(((float)(imageX / 6) + 0.5) * 6.0);
-                    this._selCenter.Y = (float)(((float)(imageY / 6) + 0.5) * 6.0);
+                    this._selCenter.X = (imageX / 6 + 0.5f) * 6f;
+                    this._selCenter.Y = (imageY / 6 + 0.5f) * 6f;
                     this._selSize.Width = 6f;
                     this._selSize.Height = 6f;
                     this.AdjustSelectionCenter();
