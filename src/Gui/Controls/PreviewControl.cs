@@ -233,19 +233,17 @@ namespace Gui.Controls
         /// </summary>
         public void ZoomIn(int mouseX, int mouseY)
         {
-            int zoom = this._zoomFactor;
-            if (zoom < 16)
+            if (this._zoomFactor < 16)
             {
-                this.SetZoomFactor(this._zoomRatio * zoom, mouseX, mouseY);
+                this.SetZoomFactor(this._zoomRatio * this._zoomFactor, mouseX, mouseY);
             }
         }
 
         public void ZoomOut(int mouseX, int mouseY)
         {
-            int zoom = this._zoomFactor;
-            if (zoom > 1)
+            if (this._zoomFactor > 1)
             {
-                this.SetZoomFactor(zoom / this._zoomRatio, mouseX, mouseY);
+                this.SetZoomFactor(this._zoomFactor / this._zoomRatio, mouseX, mouseY);
             }
         }
 
@@ -262,15 +260,13 @@ namespace Gui.Controls
             this._zoomFactorOld = this._zoomFactor;
             this._zoomFactor = val;
             this._zooming = true;
-            int oldZoom = this._zoomFactorOld;
             // Offsets are kept in zoomed pixels, so they are scaled by the new factor. For
             // example, an offset of 100 at zoom 2 becomes 100 / 2 * 4 = 200 at zoom 4. Integer
             // division drops any remainder first.
-            this._offsetX = this._offsetX / oldZoom * val;
-            this._offsetY = this._offsetY / oldZoom * val;
-            int zoomedSize = val * 768;
-            this._zoomedWidth = zoomedSize;
-            this._zoomedHeight = zoomedSize;
+            this._offsetX = this._offsetX / this._zoomFactorOld * val;
+            this._offsetY = this._offsetY / this._zoomFactorOld * val;
+            this._zoomedWidth = val * 768;
+            this._zoomedHeight = val * 768;
             // Changing the scroll values fires ValueChanged. The _zooming flag stops those
             // handlers from rebuilding the selection, because the steps below do that once.
             this.AdjustScrollBars(mouseX, mouseY);
@@ -311,12 +307,8 @@ namespace Gui.Controls
         /// </summary>
         public void MoveOffsets(int deltaX, int deltaY)
         {
-            int newX = deltaX + this._offsetX;
-            this._offsetX = newX;
-            int newY = deltaY + this._offsetY;
-            this._offsetY = newY;
             int width = this._zoomedWidth;
-            int wrappedX = newX % width;
+            int wrappedX = (deltaX + this._offsetX) % width;
             // The C# % operator keeps the sign of the dividend. For example, -10 % 768 is -10, and
             // adding the width gives 758.
             if (wrappedX < 0)
@@ -325,7 +317,7 @@ namespace Gui.Controls
             }
             this._offsetX = wrappedX;
             int height = this._zoomedHeight;
-            int wrappedY = newY % height;
+            int wrappedY = (deltaY + this._offsetY) % height;
             if (wrappedY < 0)
             {
                 wrappedY = height + wrappedY;
@@ -841,9 +833,7 @@ namespace Gui.Controls
 
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MapForm form = MapForm.Instance;
-            int editTypes = MapForm.Instance.GetEditTypes();
-            form.Remove(editTypes);
+            MapForm.Instance.Remove(MapForm.Instance.GetEditTypes());
         }
 
         private void pictureBox_MouseEnter(object sender, EventArgs e)
@@ -863,10 +853,9 @@ namespace Gui.Controls
         {
             // Under Mono the wheel goes to the focused control, so a click on the map takes it.
             this.Focus();
-            MouseButtons button = e.Button;
-            if (button != MouseButtons.Left)
+            if (e.Button != MouseButtons.Left)
             {
-                if (button == MouseButtons.Middle)
+                if (e.Button == MouseButtons.Middle)
                 {
                     this.pictureBox.Cursor = Cursors.SizeAll;
                     this._mouseMiddleDown = true;
@@ -992,10 +981,9 @@ namespace Gui.Controls
 
         private void pictureBox_MouseUp(object sender, MouseEventArgs e)
         {
-            MouseButtons button = e.Button;
-            if (button != MouseButtons.Left)
+            if (e.Button != MouseButtons.Left)
             {
-                if (button == MouseButtons.Middle)
+                if (e.Button == MouseButtons.Middle)
                 {
                     // Panning with the middle button may have moved the selection on screen, so
                     // its hit regions are rebuilt.
@@ -1008,10 +996,9 @@ namespace Gui.Controls
             {
                 // On left release: Move, Resize, Rotate and Create settle to Idle; Idle and Fixed
                 // clear the selection; None creates a new fixed cell.
-                PreviewControl.SelectionState state = this._selState;
-                if (state != PreviewControl.SelectionState.None)
+                if (this._selState != PreviewControl.SelectionState.None)
                 {
-                    if (state != PreviewControl.SelectionState.Idle && state != PreviewControl.SelectionState.Fixed)
+                    if (this._selState != PreviewControl.SelectionState.Idle && this._selState != PreviewControl.SelectionState.Fixed)
                     {
                         this._selState = PreviewControl.SelectionState.Idle;
                         this.UpdateSelectionRegions();
@@ -1062,19 +1049,17 @@ namespace Gui.Controls
         {
             if (this._selState != PreviewControl.SelectionState.None)
             {
-                float angle = this._selAngle;
                 // Antialiasing is skipped at right angles, so an axis-aligned frame keeps sharp
                 // one-pixel edges.
-                if (angle != 0f && angle != 90f && angle != 180f && angle != 270f)
+                if (this._selAngle != 0f && this._selAngle != 90f && this._selAngle != 180f && this._selAngle != 270f)
                 {
                     e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 }
                 e.Graphics.DrawPath(this._selFramePen, this._selBodyPath);
                 e.Graphics.DrawPath(this._selFrameDashPen, this._selBodyPath);
-                PreviewControl.SelectionState state = this._selState;
                 // Anchors and the rotate arrow are only drawn when the selection can be edited,
                 // not while it is being created or is fixed.
-                if (state != PreviewControl.SelectionState.Create && state != PreviewControl.SelectionState.Fixed)
+                if (this._selState != PreviewControl.SelectionState.Create && this._selState != PreviewControl.SelectionState.Fixed)
                 {
                     e.Graphics.FillPath(this._selAnchorInnerBrush, this._selResizeAnchorPath);
                     e.Graphics.DrawPath(this._selFramePen, this._selResizeAnchorPath);
@@ -1116,16 +1101,15 @@ namespace Gui.Controls
         {
             // Delta is added up over events, and one zoom step happens for each 120 units. For
             // example, two events of 60 give one step, and any leftover is kept for next time.
-            int delta = e.Delta + this._wheelDelta;
-            this._wheelDelta = delta;
-            if (delta >= 120)
+            this._wheelDelta += e.Delta;
+            if (this._wheelDelta >= 120)
             {
-                this._wheelDelta = delta - 120;
+                this._wheelDelta -= 120;
                 this.ZoomIn(e.X, e.Y);
             }
-            else if (delta <= -120)
+            else if (this._wheelDelta <= -120)
             {
-                this._wheelDelta = delta + 120;
+                this._wheelDelta += 120;
                 this.ZoomOut(e.X, e.Y);
             }
         }
